@@ -1,0 +1,7 @@
+/// <summary>
+/// Started through WorldMapController.FadeOutComponents on each moving part.
+/// </summary>
+public interface IAnimateable
+{
+    void StartAnimation();
+}
