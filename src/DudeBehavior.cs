@@ -26,8 +26,7 @@ public class DudeBehavior : MonoBehaviour
 
     public bool IsUnlocked(int stars)
     {
-        // Always unlocked, whatever the star count.
-        return true;
+        return StarsRequired <= stars;
     }
 
     void Awake()

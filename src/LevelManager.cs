@@ -110,7 +110,7 @@ public class LevelManager
         LastResult = score;
 
         // The analytics event is sent for wins and losses alike; a loss stops right after it.
-        Analytics.Analytics.CustomEvent("levelEnd", new Dictionary<string, object>
+        UnityEngine.Analytics.Analytics.CustomEvent("levelEnd", new Dictionary<string, object>
         {
             { "level", score.LevelIndex },
             { "trophy", score.Trophy },

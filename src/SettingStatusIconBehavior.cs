@@ -30,14 +30,14 @@ public class SettingStatusIconBehavior : MonoBehaviour {
     {
         get
         {
-            if (Setting == ESetting.MusicVolume) {  return Singleton<GameManager>.Instance.SaveGame.SettingMusicOn; }
+            if (Setting == ESetting.Music) {  return Singleton<GameManager>.Instance.SaveGame.SettingMusicOn; }
             if (Setting == ESetting.Sound) { return Singleton<GameManager>.Instance.SaveGame.SettingSoundOn; }
             if (Setting == ESetting.ControlsInverted) { return Singleton<GameManager>.Instance.SaveGame.ControlsInverted; }
             return false;
         }
         set
         {
-            if (Setting == ESetting.MusicVolume) { Singleton<GameManager>.Instance.SaveGame.SettingMusicOn = value; }
+            if (Setting == ESetting.Music) { Singleton<GameManager>.Instance.SaveGame.SettingMusicOn = value; }
             if (Setting == ESetting.Sound) { Singleton<GameManager>.Instance.SaveGame.SettingSoundOn = value; }
             if (Setting == ESetting.ControlsInverted) { Singleton<GameManager>.Instance.SaveGame.ControlsInverted = value; }
         }
