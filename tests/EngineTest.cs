@@ -13,9 +13,12 @@ public abstract class EngineTest : IDisposable
 {
     protected readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
     protected readonly List<string> Logs = new List<string>();
+    protected readonly StringWriter Output = new StringWriter();
+    readonly TextWriter _console = Console.Out;
 
     protected EngineTest()
     {
+        Console.SetOut(Output);
         Host.Reset();
         Directory.CreateDirectory(DataPath);
         Host.SetDataPath(DataPath);
@@ -30,7 +33,28 @@ public abstract class EngineTest : IDisposable
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
+        Console.SetOut(_console);
         Host.Reset();
         Directory.Delete(DataPath, true);
+    }
+
+    /// <summary>Starts the player's scene, as the player does, with its first frame.</summary>
+    protected void Play(string scene)
+    {
+        Host.SetVersion(BuildConstants.version);
+        Scenes.Register();
+        Commands.Watch();
+        Host.LoadScene(scene);
+        Commands.Execute(string.Empty);
+    }
+
+    protected static void Do(params string[] commands)
+    {
+        foreach (var command in commands) Commands.Execute(command);
+    }
+
+    protected static T Find<T>(string name)
+    {
+        return GameObject.Find(name).GetComponent<T>();
     }
 }

@@ -121,10 +121,24 @@ namespace UnityEngine
                 if (!req.m_Type0.IsAbstract && GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             }
             var c = (Component)Activator.CreateInstance(type, true);
+            if (type.Assembly != typeof(Object).Assembly) SerializedDefaults(c);
             c.gameObject = this;
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;
+        }
+
+        /// <summary>Unity's serializer gives a script's null strings, arrays and lists as empty.</summary>
+        static void SerializedDefaults(Component c)
+        {
+            foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+            {
+                if (f.GetValue(c) != null || f.IsInitOnly) continue;
+                Type t = f.FieldType;
+                if (t == typeof(string)) f.SetValue(c, string.Empty);
+                else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
+                else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         internal Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }

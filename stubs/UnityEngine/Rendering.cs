@@ -196,6 +196,7 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
+        public bool playOnAwake { get; set; } = true;
         public bool mute { get; set; }
 
         public float volume
@@ -216,6 +217,11 @@ namespace UnityEngine
         }
 
         public void Stop() { _startedAt = float.NegativeInfinity; }
+
+        void OnEnable()
+        {
+            if (playOnAwake) Play();
+        }
     }
 
     public class AudioListener : Behaviour { }
