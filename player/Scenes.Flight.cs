@@ -53,7 +53,7 @@ public static partial class Scenes
 
     /// <summary>
     /// A level: the ship starts in the air over the ground, one dude a short hop to its left,
-    /// one farther right, and a fuel box on the way.
+    /// one farther right, and a fuel box on the way; spikes farther left break the ship.
     /// </summary>
     static GameObject LevelPrefab(int number)
     {
@@ -74,6 +74,12 @@ public static partial class Scenes
         Spawn(level, "ShipSpawn", new Vector3(0, -2, 0)).IsShip = true;
         Spawn(level, "DudeSpawn1", new Vector3(-3, -4.6f, 0));
         Spawn(level, "DudeSpawn2", new Vector3(6, -4.6f, 0));
+
+        var spikes = Obj("Spikes", level);
+        spikes.tag = "KillWall";
+        spikes.transform.position = new Vector3(-9, -4.8f, 0);
+        spikes.AddComponent<SpriteRenderer>().sprite = Art("spikes", 1, 0.4f);
+        spikes.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.4f);
 
         var fuel = Obj("FuelBox", level);
         fuel.tag = "Fuel";

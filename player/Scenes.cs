@@ -14,7 +14,10 @@ public static partial class Scenes
         Host.RegisterScene(SceneEnum.Settings.ToString(), (int)SceneEnum.Settings, Settings);
         Host.RegisterScene(SceneEnum.DebugScreen.ToString(), (int)SceneEnum.DebugScreen, DebugScreen);
         Host.RegisterScene(SceneEnum.Credits.ToString(), (int)SceneEnum.Credits, Credits);
+        Host.RegisterScene(SceneEnum.WaitForRepair.ToString(), (int)SceneEnum.WaitForRepair, WaitForRepair);
         Host.RegisterScene("Level00", 13, Level00);
+        UnityEngine.Purchasing.UnityPurchasing.Catalog[GameConstants.SmallWrenchPackId] = "$0.99";
+        UnityEngine.Purchasing.UnityPurchasing.Catalog[GameConstants.GoldenWrenchId] = "$2.99";
     }
 
     static GameObject Obj(string name, GameObject parent = null)

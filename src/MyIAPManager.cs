@@ -16,6 +16,10 @@ public class MyIAPManager : IStoreListener
 
     public void Init()
     {
+        var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+        builder.AddProduct(GameConstants.SmallWrenchPackId, ProductType.Consumable);
+        builder.AddProduct(GameConstants.GoldenWrenchId, ProductType.NonConsumable);
+        UnityPurchasing.Initialize(this, builder);
     }
 
     /// <summary>

@@ -23,6 +23,9 @@ public abstract class EngineTest : IDisposable
         Directory.CreateDirectory(DataPath);
         Host.SetDataPath(DataPath);
         Application.logMessageReceived += OnLog;
+        Host.SetVersion(BuildConstants.version);
+        Scenes.Register();
+        Commands.Watch();
     }
 
     void OnLog(string condition, string stackTrace, LogType type)
@@ -41,9 +44,6 @@ public abstract class EngineTest : IDisposable
     /// <summary>Starts the player's scene, as the player does, with its first frame.</summary>
     protected void Play(string scene)
     {
-        Host.SetVersion(BuildConstants.version);
-        Scenes.Register();
-        Commands.Watch();
         Host.LoadScene(scene);
         Commands.Execute(string.Empty);
     }

@@ -14,6 +14,7 @@ public class MenuTests : EngineTest
         Save.SettingMusicOn = false;
         Host.Reset();
         Host.SetDataPath(DataPath);
+        Scenes.Register();
 
         Play("MainMenu");
 

@@ -364,7 +364,7 @@ namespace UnityEngine
 
         static bool OwnerGone(Object owner)
         {
-            return owner != null && (owner.destroyed || (owner is Component c && c.gameObject.destroyed));
+            return !ReferenceEquals(owner, null) && (owner.destroyed || (owner is Component c && c.gameObject.destroyed));
         }
 
         static void RunTimers()
