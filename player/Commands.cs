@@ -80,7 +80,10 @@ public static class Commands
         return value;
     }
 
-    /// <summary>The named active object is clicked: pointer down and up, onClick, OnMouseDown.</summary>
+    /// <summary>
+    /// The named active object is clicked: pointer down and up, its button's onClick, and
+    /// OnMouseDown where it has a collider.
+    /// </summary>
     public static void Click(string name)
     {
         var go = GameObject.Find(name);
@@ -94,7 +97,7 @@ public static class Commands
         foreach (var handler in go.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(pointer);
         var button = go.GetComponent<Button>();
         if (button != null) button.onClick.Invoke();
-        go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+        if (go.GetComponent<Collider2D>() != null) go.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
         Host.Frame();
     }
 

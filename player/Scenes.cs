@@ -14,6 +14,7 @@ public static partial class Scenes
         Host.RegisterScene(SceneEnum.Settings.ToString(), (int)SceneEnum.Settings, Settings);
         Host.RegisterScene(SceneEnum.DebugScreen.ToString(), (int)SceneEnum.DebugScreen, DebugScreen);
         Host.RegisterScene(SceneEnum.Credits.ToString(), (int)SceneEnum.Credits, Credits);
+        Host.RegisterScene(SceneEnum.WorldMap.ToString(), (int)SceneEnum.WorldMap, WorldMap);
         Host.RegisterScene(SceneEnum.WaitForRepair.ToString(), (int)SceneEnum.WaitForRepair, WaitForRepair);
         Host.RegisterScene("Level00", 13, Level00);
         UnityEngine.Purchasing.UnityPurchasing.Catalog[GameConstants.SmallWrenchPackId] = "$0.99";

@@ -92,8 +92,9 @@ using UnityEngine;
                 var button = _buttons[index];
 
                 // Init receives the 1-based level number.
-                button.GetComponent<LevelButtonBehavior>().Init(nextLevelNo, highscore, nextFlag);
+                // Init finds the trophy stars among the active children only.
                 button.gameObject.SetActive(true);
+                button.GetComponent<LevelButtonBehavior>().Init(nextLevelNo, highscore, nextFlag);
             }
         }
     }

@@ -33,12 +33,14 @@ public abstract class EngineTest : IDisposable
         Logs.Add(type + ": " + condition);
     }
 
+    /// <summary>No script of the game threw while the test ran.</summary>
     public void Dispose()
     {
         Application.logMessageReceived -= OnLog;
         Console.SetOut(_console);
         Host.Reset();
         Directory.Delete(DataPath, true);
+        Assert.DoesNotContain(Logs, l => l.StartsWith("Exception"));
     }
 
     /// <summary>Starts the player's scene, as the player does, with its first frame.</summary>

@@ -132,7 +132,7 @@ public class FlightTests : EngineTest
         Do("wait 3.5");
         Ship.GetComponent<ShipFuelBehavior>().Fuel = 5;
 
-        Do("key LeftArrow", "wait 2");
+        Do("key UpArrow", "wait 2");
 
         Assert.False(Ship.activeSelf);
         Assert.NotNull(GameObject.Find("CrashingShip(Clone)"));

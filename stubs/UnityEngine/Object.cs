@@ -145,7 +145,11 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+        /// <summary>As in Unity, its own object is searched even while inactive.</summary>
+        public T GetComponentInChildren<T>()
+        {
+            return components.OfType<T>().Concat(GetComponentsInChildren<T>()).FirstOrDefault();
+        }
 
         /// <summary>Inactive objects are skipped, as in Unity.</summary>
         public T[] GetComponentsInChildren<T>()
