@@ -123,7 +123,10 @@ public static class Commands
                 if (image.fillAmount < 1) text.Append(" ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
                 text.Append(']');
             }
-            if (c is SpriteRenderer sprite && sprite.enabled && sprite.sprite != null) text.Append(" [").Append(sprite.sprite.name).Append(']');
+            if (c is SpriteRenderer sprite && sprite.enabled && sprite.sprite != null)
+            {
+                text.Append(" [").Append(sprite.sprite.name).Append(sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black]" : "]");
+            }
             if (c is Rigidbody2D body) text.Append(" at ").Append(body.position);
             if (c is AudioSource audio && audio.isPlaying) text.Append(" playing ").Append(audio.clip.name).Append(audio.mute ? " (muted)" : string.Empty);
         }

@@ -14,6 +14,9 @@ public static partial class Scenes
         Host.RegisterScene(SceneEnum.Settings.ToString(), (int)SceneEnum.Settings, Settings);
         Host.RegisterScene(SceneEnum.DebugScreen.ToString(), (int)SceneEnum.DebugScreen, DebugScreen);
         Host.RegisterScene(SceneEnum.Credits.ToString(), (int)SceneEnum.Credits, Credits);
+        Host.RegisterScene(SceneEnum.LevelWon.ToString(), (int)SceneEnum.LevelWon, LevelWon);
+        Host.RegisterScene(SceneEnum.Dudes.ToString(), (int)SceneEnum.Dudes, Party);
+        Host.RegisterScene(SceneEnum.GameWon.ToString(), (int)SceneEnum.GameWon, Party);
         Host.RegisterScene(SceneEnum.WorldMap.ToString(), (int)SceneEnum.WorldMap, WorldMap);
         Host.RegisterScene(SceneEnum.WaitForRepair.ToString(), (int)SceneEnum.WaitForRepair, WaitForRepair);
         Host.RegisterScene("Level00", 13, Level00);

@@ -10,7 +10,8 @@ public class HappyParticlesBehavior : MonoBehaviour
 	{
         var gm = GameManager.Instance;
 	    var lastScore = gm.LevelManager.LastResult;
-        if (lastScore == null) return;
+        // The result's ScoreManager went with the flight scene; only a missing result stops here.
+        if ((object)lastScore == null) return;
 
 	    var ps = GetComponent<ParticleSystem>();
 	    switch (lastScore.Trophy.ToLower())

@@ -111,7 +111,7 @@ public class FlightTests : EngineTest
         Assert.Equal(1, Save.LevelsWon);
         Assert.Equal(3, Save.Stars);
         Assert.Contains("analytics: levelEnd level=1, trophy=gold", Output.ToString());
-        Assert.Contains("Error: Scene 'LevelWon' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.", Logs);
+        Assert.Equal("LevelWon", Application.loadedLevelName);
     }
 
     [Fact]

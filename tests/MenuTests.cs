@@ -57,7 +57,7 @@ public class MenuTests : EngineTest
         Find<Button>(button).onClick.Invoke();
         Do("wait 0.1");
 
-        Assert.True(Application.loadedLevelName == scene || Logs.Contains("Error: Scene '" + scene + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded."));
+        Assert.Equal(scene, Application.loadedLevelName);
     }
 
     [Fact]
@@ -127,6 +127,6 @@ public class MenuTests : EngineTest
         Do("click Start");
 
         Assert.Equal(3, GameManager.Instance.NextLevel);
-        Assert.True(GameObject.Find("LoadingPanel") != null || Application.loadedLevelName == "Level00");
+        Assert.Equal("Level00", Application.loadedLevelName);
     }
 }
