@@ -109,6 +109,11 @@ public static class Commands
         return text.ToString();
     }
 
+    static string Alpha(Color color)
+    {
+        return color.a < 1 ? " alpha " + color.a.ToString("0.00", CultureInfo.InvariantCulture) : string.Empty;
+    }
+
     static void Show(Transform t, int depth, StringBuilder text)
     {
         var go = t.gameObject;
@@ -121,11 +126,12 @@ public static class Commands
             {
                 text.Append(" [").Append(image.sprite != null ? image.sprite.name : "image");
                 if (image.fillAmount < 1) text.Append(" ").Append(image.fillAmount.ToString("0.00", CultureInfo.InvariantCulture));
-                text.Append(']');
+                text.Append(Alpha(image.color)).Append(']');
             }
             if (c is SpriteRenderer sprite && sprite.enabled && sprite.sprite != null)
             {
-                text.Append(" [").Append(sprite.sprite.name).Append(sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black]" : "]");
+                text.Append(" [").Append(sprite.sprite.name).Append(sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : string.Empty);
+                text.Append(Alpha(sprite.color)).Append(']');
             }
             if (c is Rigidbody2D body) text.Append(" at ").Append(body.position);
             if (c is AudioSource audio && audio.isPlaying) text.Append(" playing ").Append(audio.clip.name).Append(audio.mute ? " (muted)" : string.Empty);

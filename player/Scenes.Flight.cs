@@ -81,6 +81,16 @@ public static partial class Scenes
         spikes.AddComponent<SpriteRenderer>().sprite = Art("spikes", 1, 0.4f);
         spikes.AddComponent<BoxCollider2D>().size = new Vector2(1, 0.4f);
 
+        if (number == 1)
+        {
+            var tutorial = Obj("TutorialText", level);
+            tutorial.transform.position = new Vector3(-3, -3.5f, 0);
+            tutorial.AddComponent<SpriteRenderer>().sprite = Art("tutorial: land beside a dude", 2, 2);
+            tutorial.AddComponent<BoxCollider2D>().size = new Vector2(2, 2);
+            tutorial.GetComponent<BoxCollider2D>().isTrigger = true;
+            tutorial.AddComponent<TutorialTextBehavior>();
+        }
+
         var fuel = Obj("FuelBox", level);
         fuel.tag = "Fuel";
         fuel.transform.position = new Vector3(3, -4, 0);

@@ -17,6 +17,7 @@ public static partial class Scenes
         Host.RegisterScene(SceneEnum.LevelWon.ToString(), (int)SceneEnum.LevelWon, LevelWon);
         Host.RegisterScene(SceneEnum.Dudes.ToString(), (int)SceneEnum.Dudes, Party);
         Host.RegisterScene(SceneEnum.GameWon.ToString(), (int)SceneEnum.GameWon, Party);
+        Host.RegisterScene(SceneEnum.Comic.ToString(), (int)SceneEnum.Comic, Comic);
         Host.RegisterScene(SceneEnum.WorldMap.ToString(), (int)SceneEnum.WorldMap, WorldMap);
         Host.RegisterScene(SceneEnum.WaitForRepair.ToString(), (int)SceneEnum.WaitForRepair, WaitForRepair);
         Host.RegisterScene("Level00", 13, Level00);
@@ -131,6 +132,23 @@ public static partial class Scenes
         icon.OffSprite = Art(name.ToLower() + " off");
         button.onClick.AddListener(icon.ToggleSetting);
         foreach (var call in then) button.onClick.AddListener(call);
+    }
+
+    static void Comic()
+    {
+        MainCamera();
+        var canvas = Obj("Canvas");
+        var comic = Obj("Comic", canvas).AddComponent<ImageChangeBehavior>();
+        comic.Images = new GameObject[4];
+        for (int i = 0; i < comic.Images.Length; i++)
+        {
+            comic.Images[i] = Picture("ComicImage" + (i + 1), canvas).gameObject;
+            comic.Images[i].AddComponent<FadeInOutOpacity>();
+        }
+        Obj("TapReminder", canvas).AddComponent<TapReminderBehavior>().GetComponent<Image>().sprite = Art("tap here");
+        var skip = Obj("SkipTutorial", canvas).AddComponent<TutorialEndButtonBehavior>();
+        skip.TutorialIndex = 1;
+        Button("Skip", canvas, skip.OnClick);
     }
 
     static void DebugScreen()
