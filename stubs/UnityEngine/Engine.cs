@@ -485,7 +485,6 @@ namespace UnityEngine
             {
                 var op = asyncLoads[0];
                 asyncLoads.RemoveAt(0);
-                op.isDone = true;
                 LoadNow(op.sceneName);
             }
         }

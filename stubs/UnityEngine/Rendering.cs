@@ -109,12 +109,9 @@ namespace UnityEngine
         public float emissionRate { get; set; }
         public bool isPlaying { get; private set; }
 
-        /// <summary>Not Unity: how many particles Emit has given out.</summary>
-        public int emitted { get; private set; }
-
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Emit(int count) { emitted += count; }
+        public void Emit(int count) { }
     }
 
     public struct ParticleCollisionEvent { }
@@ -139,7 +136,6 @@ namespace UnityEngine
         readonly List<(string state, float length, string message)> events = new List<(string, float, string)>();
 
         public float speed { get; set; } = 1f;
-        public string state { get; private set; } = string.Empty;
 
         /// <summary>Not Unity: the host gives a state or trigger an animation event.</summary>
         public void AddEvent(string stateOrTrigger, float clipLength, string message)
@@ -163,7 +159,6 @@ namespace UnityEngine
 
         void Enter(string name)
         {
-            state = name;
             foreach (var e in events.Where(e => e.state == name))
             {
                 Engine.Schedule(this, e.length / Math.Max(speed, 0.0001f), -1, () =>

@@ -11,8 +11,8 @@ namespace UnityEngine
 
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
-        public static float unscaledTime { get; internal set; }
-        public static int frameCount { get; internal set; }
+        internal static float unscaledTime { get; set; }
+        internal static int frameCount { get; set; }
 
         public static float timeScale
         {
@@ -83,7 +83,6 @@ namespace UnityEngine
         internal string sceneName;
 
         public bool allowSceneActivation { get; set; } = true;
-        public bool isDone { get; internal set; }
     }
 
     public enum LogType
