@@ -50,6 +50,21 @@ public abstract class EngineTest : IDisposable
         Commands.Execute(string.Empty);
     }
 
+    /// <summary>A level's score, counted for the seconds given and stopped.</summary>
+    protected static ScoreManager Run(float seconds, int level = 1)
+    {
+        var settings = new GameObject("Score").AddComponent<LevelSettings>();
+        settings.LevelNumber = level;
+        settings.GoldPointsCut = 5;
+        settings.SilverPointsCut = 10;
+        var score = settings.gameObject.AddComponent<ScoreManager>();
+        score.Init(settings);
+        score.StartCounting();
+        Host.Run(seconds);
+        score.Stop();
+        return score;
+    }
+
     protected static void Do(params string[] commands)
     {
         foreach (var command in commands) Commands.Execute(command);

@@ -12,15 +12,7 @@ public class ResultTests : EngineTest
     void Won(float seconds, int level = 3)
     {
         Play("Level00");
-        var settings = new GameObject("Settings").AddComponent<LevelSettings>();
-        settings.LevelNumber = level;
-        settings.GoldPointsCut = 5;
-        settings.SilverPointsCut = 10;
-        var score = settings.gameObject.AddComponent<ScoreManager>();
-        score.Init(settings);
-        score.StartCounting();
-        Host.Run(seconds);
-        score.Stop();
+        var score = Run(seconds, level);
         Levels.CurrentLevelNumber = level;
         Levels.RegisterLevelResult(score, Object.FindObjectOfType<DudeListBehavior>());
         Levels.LoadScene(SceneEnum.LevelWon);

@@ -40,21 +40,6 @@ public class RulesTests : EngineTest
         Assert.Same(list.DudeList[2], list.GetDudeByIndex(2));
     }
 
-    ScoreManager Run(float seconds)
-    {
-        var go = new GameObject("Score");
-        var settings = go.AddComponent<LevelSettings>();
-        settings.LevelNumber = 1;
-        settings.GoldPointsCut = 5;
-        settings.SilverPointsCut = 10;
-        var score = go.AddComponent<ScoreManager>();
-        score.Init(settings);
-        score.StartCounting();
-        Host.Run(seconds);
-        score.Stop();
-        return score;
-    }
-
     [Fact]
     public void AWonLevelIsRecordedAndOnlyAFasterRunBeatsTheHighscore()
     {

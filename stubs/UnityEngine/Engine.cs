@@ -130,12 +130,15 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void SendToObject(GameObject go, string name, params object[] args)
+        /// <summary>Sends the message to every script of the object; true if one has it.</summary>
+        internal static bool SendToObject(GameObject go, string name, params object[] args)
         {
+            bool received = false;
             foreach (var c in go.components.OfType<MonoBehaviour>().ToArray())
             {
-                if (!c.destroyed) Send(c, name, out _, args);
+                if (!c.destroyed) received |= Send(c, name, out _, args);
             }
+            return received;
         }
 
         static void Broadcast(string name)

@@ -160,11 +160,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
-            bool received = false;
-            foreach (var c in components.OfType<MonoBehaviour>().ToArray())
-            {
-                received |= Engine.Send(c, methodName, out _);
-            }
+            bool received = Engine.SendToObject(this, methodName);
             if (!received && options == SendMessageOptions.RequireReceiver)
             {
                 Debug.LogError(string.Format("SendMessage {0} has no receiver!", methodName));
