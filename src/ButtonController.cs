@@ -62,8 +62,7 @@ public class ButtonController : MonoBehaviour
         _onButtonClick();
         ShowLoadingPanel();
 
-        // Continue goes to the level after the number of levels won.
-        int nextLevelNo = Singleton<GameManager>.Instance.SaveGame.LevelsWon + 1;
+        int nextLevelNo = lm.GetNextPlayableLevelNo();
         lm.LoadLevel(nextLevelNo);
     }
 

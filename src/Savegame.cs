@@ -153,10 +153,8 @@ public class SaveGame
     /// </summary>
     internal void Reset()
     {
-        LevelsWon = 0;
-        // Highscores.Clear does not trigger a save, but the LevelsWon setter above it already
-        // saved.
         Highscores.Clear();
+        LevelsWon = 0;
     }
 
     public int Stars

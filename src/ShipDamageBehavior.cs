@@ -124,14 +124,13 @@ public class ShipDamageBehavior : MonoBehaviour {
         healthLoss *= hitGlass ? HitGlassModifier : HitBottomModifier;
 
         if (coll.collider.CompareTag("KillWall")) {
-            // A KillWall hit takes a flat 100, which with the default 100 health still leaves
-            // exactly 0, and that is not below 0.
+            // A KillWall hit takes a flat 100, which destroys a ship at the default 100 health.
             healthLoss = 100;
         }
         Health -= healthLoss;
 
-        // Destruction needs Health strictly below 0; at exactly 0 the ship survives.
-        if (Health < 0)
+        // Destruction comes when Health reaches 0.
+        if (Health <= 0)
         {
             destroyed = true;
             OnShipDestroyed();

@@ -43,6 +43,18 @@ public class MenuTests : EngineTest
         Assert.NotNull(GameObject.Find("Party"));
     }
 
+    [Fact]
+    public void ContinueAfterTheLastLevelOpensTheLastLevel()
+    {
+        Save.LevelsWon = 45;
+        Play("MainMenu");
+
+        Do("click Continue", "wait 0.1");
+
+        Assert.Equal(45, GameManager.Instance.NextLevel);
+        Assert.Equal("level 5-9", Find<Text>("LevelNumber").text);
+    }
+
     [Theory]
     [InlineData("Levels", "WorldMap")]
     [InlineData("Settings", "Settings")]
@@ -103,6 +115,10 @@ public class MenuTests : EngineTest
 
         Do("click Settings", "click Back");
         Assert.Equal("MainMenu", Application.loadedLevelName);
+
+        Host.Reset();
+        Host.SetDataPath(DataPath);
+        Assert.Empty(Save.Highscores);
     }
 
     [Fact]

@@ -49,6 +49,19 @@ public class RepairTests : EngineTest
     }
 
     [Fact]
+    public void AKillWallCrashesAShipThatWasNotHitYet()
+    {
+        Play("MainMenu");
+        Do("click Start", "wait 3.5");
+
+        Ship.GetComponent<Rigidbody2D>().position = new Vector2(-9, -4);
+        Do("wait 1");
+
+        Assert.Equal(0f, Ship.GetComponent<ShipDamageBehavior>().Health);
+        Assert.False(Ship.activeSelf);
+    }
+
+    [Fact]
     public void TheRepairCountsDownFromTheSavedTimerThenReloadsTheLevel()
     {
         Repair(4);
