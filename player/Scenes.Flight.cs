@@ -18,7 +18,7 @@ public static partial class Scenes
         list.DudeList = new DudeBehavior[Dudes.Length];
         for (int i = 0; i < Dudes.Length; i++)
         {
-            var dude = DudePrefab(Dudes[i].title, Art("dude " + Dudes[i].title.ToLower(), 0.5f, 0.8f));
+            var dude = Prefab(Dudes[i].title, () => DudePrefab(Dudes[i].title, Art("dude " + Dudes[i].title.ToLower(), 0.5f, 0.8f)).gameObject).GetComponent<DudeBehavior>();
             dude.StarsRequired = Dudes[i].stars;
             dude.Title = Dudes[i].title;
             dude.UISprite = dude.GetComponent<SpriteRenderer>().sprite;
@@ -48,7 +48,7 @@ public static partial class Scenes
 
     static void AddLevels()
     {
-        for (int n = 1; n <= LevelManager.MaxLevel; n++) Host.AddResource("Level" + n, LevelPrefab(n));
+        for (int n = 1; n <= LevelManager.MaxLevel; n++) Host.AddResource("Level" + n, Prefab("Level" + n, () => LevelPrefab(n)));
     }
 
     /// <summary>
@@ -147,7 +147,7 @@ public static partial class Scenes
         cracks.AddComponent<CrackSpriteDisplayBehavior>().CrackSprites = new[] { Art("cracks 3"), Art("cracks 2"), Art("cracks 1"), Art("no cracks") };
         var damage = ship.AddComponent<ShipDamageBehavior>();
         damage.CameraShake = camera.GetComponent<CameraShake>();
-        damage.CrashingShipPrefab = CrashingShipPrefab();
+        damage.CrashingShipPrefab = Prefab("CrashingShip", CrashingShipPrefab);
         damage.HitSoundBottom = Sound(Obj("HitBottomSound", ship), "hit bottom", 0.5f);
         damage.HitSoundGlass = Sound(Obj("HitGlassSound", ship), "hit glass", 0.5f);
         damage.HitParticles1 = Obj("HitSparks", ship).AddComponent<ParticleSystem>();
@@ -270,7 +270,7 @@ public static partial class Scenes
         musicManager.Clips = new[] { new AudioClip("level music 1", 90), new AudioClip("level music 2", 90), new AudioClip("level music 3", 90) };
 
         var quickTexts = Obj("QuickTexts", ship).AddComponent<QuickTextManager>();
-        quickTexts.QuickTextPrefab = QuickTextPrefab();
+        quickTexts.QuickTextPrefab = Prefab("QuickText", QuickTextPrefab);
         quickTexts.Canvas = canvas;
 
         var dudeList = DudeList(null);

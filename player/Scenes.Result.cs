@@ -49,6 +49,14 @@ public static partial class Scenes
         Button("Next", canvas, buttons.LvlWon_OnNextClick);
     }
 
+    static GameObject DancingDudePrefab()
+    {
+        var dancer = Host.Prefab("DancingDude");
+        dancer.AddComponent<SpriteRenderer>();
+        dancer.AddComponent<DancingDudeBehavior>();
+        return dancer;
+    }
+
     /// <summary>Dudes and GameWon: the unlocked dudes dance, the locked ones wait in black.</summary>
     static void Party()
     {
@@ -62,10 +70,7 @@ public static partial class Scenes
         party.InactiveDudeArea = Obj("Waiting").AddComponent<SpriteRenderer>();
         party.InactiveDudeArea.sprite = Art("waiting area", 10, 2);
         party.InactiveDudeArea.transform.position = new Vector3(0, -3.5f, 0);
-        var dancer = Host.Prefab("DancingDude");
-        dancer.AddComponent<SpriteRenderer>();
-        dancer.AddComponent<DancingDudeBehavior>();
-        party.DancingDudePrefab = dancer;
+        party.DancingDudePrefab = Prefab("DancingDude", DancingDudePrefab);
         party.DudesLeftText = Label("DudesLeft", canvas, "{0} dudes left");
         Button("Back", canvas, buttons.LvlWon_OnMenuClick);
     }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -8,8 +10,11 @@ using UnityEngine.UI;
 /// </summary>
 public static partial class Scenes
 {
+    static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
+
     public static void Register()
     {
+        Prefabs.Clear();
         Host.RegisterScene(SceneEnum.MainMenu.ToString(), (int)SceneEnum.MainMenu, MainMenu);
         Host.RegisterScene(SceneEnum.Settings.ToString(), (int)SceneEnum.Settings, Settings);
         Host.RegisterScene(SceneEnum.DebugScreen.ToString(), (int)SceneEnum.DebugScreen, DebugScreen);
@@ -30,6 +35,13 @@ public static partial class Scenes
         var go = new GameObject(name);
         if (parent != null) go.transform.SetParent(parent.transform);
         return go;
+    }
+
+    /// <summary>A prefab built the first time a scene needs it; as in the editor, every scene load uses that one.</summary>
+    static GameObject Prefab(string name, Func<GameObject> build)
+    {
+        if (!Prefabs.TryGetValue(name, out var prefab)) Prefabs[name] = prefab = build();
+        return prefab;
     }
 
     static Text Label(string name, GameObject parent, string text)
