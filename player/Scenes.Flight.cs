@@ -18,11 +18,15 @@ public static partial class Scenes
         list.DudeList = new DudeBehavior[Dudes.Length];
         for (int i = 0; i < Dudes.Length; i++)
         {
-            var dude = Prefab(Dudes[i].title, () => DudePrefab(Dudes[i].title, Art("dude " + Dudes[i].title.ToLower(), 0.5f, 0.8f)).gameObject).GetComponent<DudeBehavior>();
-            dude.StarsRequired = Dudes[i].stars;
-            dude.Title = Dudes[i].title;
-            dude.UISprite = dude.GetComponent<SpriteRenderer>().sprite;
-            list.DudeList[i] = dude;
+            var (stars, title) = Dudes[i];
+            list.DudeList[i] = Prefab(title, () =>
+            {
+                var dude = DudePrefab(title, Art("dude " + title.ToLower(), 0.5f, 0.8f));
+                dude.StarsRequired = stars;
+                dude.Title = title;
+                dude.UISprite = dude.GetComponent<SpriteRenderer>().sprite;
+                return dude;
+            });
         }
         return list;
     }

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static partial class Scenes
 {
-    static readonly Dictionary<string, GameObject> Prefabs = new Dictionary<string, GameObject>();
+    static readonly Dictionary<string, UnityEngine.Object> Prefabs = new Dictionary<string, UnityEngine.Object>();
 
     public static void Register()
     {
@@ -38,10 +38,10 @@ public static partial class Scenes
     }
 
     /// <summary>A prefab built the first time a scene needs it; as in the editor, every scene load uses that one.</summary>
-    static GameObject Prefab(string name, Func<GameObject> build)
+    static T Prefab<T>(string name, Func<T> build) where T : UnityEngine.Object
     {
         if (!Prefabs.TryGetValue(name, out var prefab)) Prefabs[name] = prefab = build();
-        return prefab;
+        return (T)prefab;
     }
 
     static Text Label(string name, GameObject parent, string text)
