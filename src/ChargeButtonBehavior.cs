@@ -29,7 +29,7 @@ public class ChargeButtonBehavior : MonoBehaviour
     {
         // Update works out the pressed state again each frame from both inputs, so the pointer
         // handlers only set pointerPressed.
-        isPressed = pointerPressed || Input.GetKey(KeyName);
+        isPressed = pointerPressed || (KeyName != string.Empty && Input.GetKey(KeyName));
 
         if (isPressed && image.fillAmount < 1)
         {

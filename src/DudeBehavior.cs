@@ -83,9 +83,11 @@ public class DudeBehavior : MonoBehaviour
                 GetComponent<BoxCollider2D>().enabled = false;
                 GetComponent<Rigidbody2D>().isKinematic = true;
                 pickingUp = true;
-                // lm is null when no FlightSceneManager exists; this call does not check for that,
-                // unlike the one further down.
-                lm.PlayDudePickupSound();
+                // lm is null when no FlightSceneManager exists.
+                if (lm != null)
+                {
+                    lm.PlayDudePickupSound();
+                }
             }
         }
         //play pickup animation until everything is hidden

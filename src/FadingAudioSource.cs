@@ -99,6 +99,9 @@ public class FadingAudioSource : MonoBehaviour
     {
         // With the AudioSource disabled, Update returns early, so any fade pauses until OnEnable.
         audioSource.enabled = false;
+        // A clip that was fading out is switched now, so OnEnable plays the new one.
+        if (fadeState == FadeState.FadingOut)
+            FadeToNextClip();
         Stop();
     }
 

@@ -154,6 +154,7 @@ public class FlightSceneManager : MonoBehaviour {
         // decide whether anything is saved.
         if(_running && Score.Lost)
         {
+            _running = false;
             OnLevelWon();
         }
     }

@@ -30,6 +30,10 @@ public class LookTargetSelector : MonoBehaviour {
         for (int i = 0; i < Targets.Length; i++)
         {
             var target = Targets[i];
+            if (target == null)
+            {
+                continue;
+            }
             var distance = Vector3.Distance(transform.position, target.transform.position);
             if (distance < lastDistance)
             {

@@ -14,14 +14,14 @@ public class PilotBehavior : MonoBehaviour {
 	}
 
     /// <summary>
-    /// Offsets the pilot against the ship's motion; Lerp clamps, so y saturates at ±1 speed, and x
-    /// saturates across -1 to 1 speed mapped onto 0 to 1.
+    /// Offsets the pilot against the ship's motion; y and x each map -1 to 1 speed onto 0 to 1,
+    /// and Lerp clamps, so both saturate at ±1 speed.
     /// </summary>
     void SetPilotMovement() {
         Vector3 pos = transform.localPosition;
 
         // set y position
-        pos.y = Mathf.Lerp(0.015f, -0.015f, rb.velocity.y);
+        pos.y = Mathf.Lerp(0.015f, -0.015f, (rb.velocity.y+1)/2);
         pos.x = Mathf.Lerp(0.028f, -0.028f, (rb.velocity.x+1)/2);
 
         transform.localPosition = pos;

@@ -159,8 +159,8 @@ public class ShipBehaviorOLD : MonoBehaviour {
     /// <param name="t">The t.</param>
     public void SetThrust(Vector2 t)
     {
-        // Only positive components count as input, so negative x does not turn auto-correction on.
-        bool movedInput = t.x > 0 || t.y > 0;
+        // Sideways thrust either way, or upward thrust, turns auto-correction on.
+        bool movedInput = t.x != 0 || t.y > 0;
         if(movedInput) {
             autoCorrectingRotation = true;
             lastAutoCorrectRotation = Time.time;
@@ -183,6 +183,11 @@ public class ShipBehaviorOLD : MonoBehaviour {
 
     private void OnCollisionEnter2D(Collision2D coll)
     {
+        // A wreck that is already dead does not die again.
+        if (Health <= 0)
+        {
+            return;
+        }
         var velo = coll.relativeVelocity.magnitude;
         // Health starts at 1, so any impact faster than 1 unit per second kills the ship at once.
         Health -= velo;

@@ -57,6 +57,8 @@ public class ShipDamageBehavior : MonoBehaviour {
     /// </summary>
     public void OnShipDestroyed()
     {
+        destroyed = true;
+
         // get passengers
         PassengersBehavior passengers = GetComponentInChildren<PassengersBehavior>();
 

@@ -34,12 +34,11 @@ public class ZoomCameraBehavior : MonoBehaviour, IAnimateable
 
 		// zoom towards the target size
 		cam.orthographicSize = Mathf.MoveTowards(cam.orthographicSize, ZoomToSize, Time.deltaTime * Speed);
-		// Position moves at the same rate, but stopping depends only on the size, so the position
-		// freezes wherever it is when the size arrives.
+		// Position moves at the same rate; the animation runs until both arrive.
 		transform.position = Vector3.MoveTowards(transform.position, TargetPosition, Time.deltaTime * Speed);
 
-		// stop when target size is reached
-		if(cam.orthographicSize == ZoomToSize)
+		// stop when target size and position are reached
+		if(cam.orthographicSize == ZoomToSize && transform.position == TargetPosition)
 		{
 			// MoveTowards lands exactly on the target, so the equality check above does end the
 			// animation.

@@ -125,17 +125,20 @@ public class FlightTests : EngineTest
         Assert.NotNull(GameObject.Find("CrashingShip(Clone)"));
     }
 
-    [Fact]
-    public void LandingWithAnEmptyTankDestroysTheShip()
+    [Theory]
+    [InlineData("UpArrow")]
+    [InlineData("LeftArrow")]
+    public void LandingWithAnEmptyTankDestroysTheShipAndPicksNobodyUp(string key)
     {
         Fly(0, false);
         Do("wait 3.5");
         Ship.GetComponent<ShipFuelBehavior>().Fuel = 5;
 
-        Do("key UpArrow", "wait 2");
+        Do("key " + key, "wait 2.5");
 
         Assert.False(Ship.activeSelf);
         Assert.NotNull(GameObject.Find("CrashingShip(Clone)"));
+        Assert.Equal(0, Flight.DudePickupCount);
     }
 
     [Fact]
