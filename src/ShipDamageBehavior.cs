@@ -134,7 +134,6 @@ public class ShipDamageBehavior : MonoBehaviour {
         // Destruction comes when Health reaches 0.
         if (Health <= 0)
         {
-            destroyed = true;
             OnShipDestroyed();
         }
         // _smokeActive is never set, so this check does not stop repeat activation;

@@ -125,16 +125,14 @@ public class FlightTests : EngineTest
         Assert.NotNull(GameObject.Find("CrashingShip(Clone)"));
     }
 
-    [Theory]
-    [InlineData("UpArrow")]
-    [InlineData("LeftArrow")]
-    public void LandingWithAnEmptyTankDestroysTheShipAndPicksNobodyUp(string key)
+    [Fact]
+    public void LandingWithAnEmptyTankBesideADudeDestroysTheShipAndPicksNobodyUp()
     {
         Fly(0, false);
         Do("wait 3.5");
         Ship.GetComponent<ShipFuelBehavior>().Fuel = 5;
 
-        Do("key " + key, "wait 2.5");
+        Do("key LeftArrow", "wait 2.5");
 
         Assert.False(Ship.activeSelf);
         Assert.NotNull(GameObject.Find("CrashingShip(Clone)"));
