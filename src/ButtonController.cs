@@ -95,7 +95,7 @@ public class ButtonController : MonoBehaviour
         _onButtonClick();
 
         // Level 45 counts as the last, so "next" from there goes to the win scene.
-        if (lm.CurrentLevelNumber >= 45)
+        if (lm.CurrentLevelNumber >= LevelManager.MaxLevel)
         {
             lm.LoadScene(SceneEnum.GameWon);
             return;

@@ -26,9 +26,9 @@ public class LevelButtonBehavior : MonoBehaviour {
         var trophies = GetComponentsInChildren<TrophyStarBehavior>();
         var text = GetComponentInChildren<Text>();
         var item = levelNumber;
-        while (item > 9)
+        while (item > LevelManager.LevelsPerWorld)
         {
-          item = item - 9;
+          item = item - LevelManager.LevelsPerWorld;
         }
         text.text=item + string.Empty;
         if (highscore != null)

@@ -6,7 +6,7 @@ public class PartyButtonVisibility : MonoBehaviour {
     void Start () {
 
         // The button shows only when highscores exist for exactly 45 levels.
-        bool show = Singleton<GameManager>.Instance.SaveGame.Highscores.Count == 45;
+        bool show = Singleton<GameManager>.Instance.SaveGame.Highscores.Count == LevelManager.MaxLevel;
         gameObject.SetActive(show);
 	}
 	

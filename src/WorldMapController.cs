@@ -121,7 +121,7 @@ public class WorldMapController : MonoBehaviour
 
 		// World switch buttons appear only after 10 or more wins, i.e. once more than one world's
 		// worth of levels is won.
-		var hideButtons = gm.SaveGame.LevelsWon <= 9;
+		var hideButtons = gm.SaveGame.LevelsWon <= LevelManager.LevelsPerWorld;
 
 		// enable / disable worldmap buttons
 		foreach(var nextButton in this.WorldSelectorButtons)

@@ -16,9 +16,9 @@ public class WorldSpriteBehavior : MonoBehaviour
 	{
 		// Maps a global level number onto this world's slot 1..9: 12 becomes 3 and 18 stays 9. A
 		// value of 0 or below gives index -1 and throws.
-		while(levelNo > 9)
+		while(levelNo > LevelManager.LevelsPerWorld)
 		{
-			levelNo -= 9;
+			levelNo -= LevelManager.LevelsPerWorld;
 		}
 
 		var pos = WorldPositions[levelNo - 1];

@@ -7,10 +7,10 @@ namespace DranoLia
         public static string TranslateLevelIndex(int index)
         {
             var world = 1;
-            while (index > 9)
+            while (index > LevelManager.LevelsPerWorld)
             {
                 world++;
-                index = index - 9;
+                index = index - LevelManager.LevelsPerWorld;
             }
             return world + "-" + index;
         }
