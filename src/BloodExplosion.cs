@@ -29,7 +29,7 @@ public class BloodExplosion : MonoBehaviour {
 		// Each click spawns 20 drops; BloodPrefab must have a Rigidbody2D.
 		for(int i = 0; i < 20; i++)
 		{
-			GameObject blood = (GameObject)Instantiate(BloodPrefab, touchPos, Quaternion.identity);
+			GameObject blood = Instantiate(BloodPrefab, touchPos, Quaternion.identity);
             blood.GetComponent<Rigidbody2D>().AddForce(getExplosionVector());
 		}
 	}

@@ -28,7 +28,7 @@ public class BloodStainBehavior : MonoBehaviour {
             var wallPosition = coll.contacts[0].point;
 
 
-            GameObject sprite = (GameObject)GameObject.Instantiate(StainSprite, myPos, Quaternion.identity);
+            GameObject sprite = GameObject.Instantiate(StainSprite, myPos, Quaternion.identity);
             Vector2 diff = wallPosition - new Vector2(myPos.x, myPos.y);
             var rot_z = Mathf.Atan2(diff.y, diff.x) * Mathf.Rad2Deg;
 

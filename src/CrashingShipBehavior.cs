@@ -19,7 +19,7 @@ public class CrashingShipBehavior : MonoBehaviour {
     public void Explode(List<GameObject> passengers) {
 
         // add player
-        GameObject mok = Instantiate(MokPassengerPrefab, transform.position, Quaternion.identity) as GameObject;
+        GameObject mok = Instantiate(MokPassengerPrefab, transform.position, Quaternion.identity);
         mok.SetActive(false);
         passengers.Add(mok);
 

@@ -320,9 +320,7 @@ public class FlightSceneManager : MonoBehaviour {
             }
         }
 
-        var closestDude = Dudes.ElementAtOrDefault(closestIndex);
-
-        return closestDude;
+        return Dudes.ElementAtOrDefault(closestIndex);
     }
 
     GameObject Spawn(GameObject spawnPoint, GameObject prefab)

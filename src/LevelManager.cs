@@ -155,10 +155,8 @@ public class LevelManager
     public int GetNextPlayableLevelNo()
     {
         // Caps at 45, so winning the last level keeps pointing at it.
-        int nextLevel = Mathf.Min(
+        return Mathf.Min(
             GameManager.Instance.SaveGame.LevelsWon + 1,
             MaxLevel);
-
-        return nextLevel;
     }
 }

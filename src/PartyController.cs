@@ -48,7 +48,7 @@ public class PartyController : MonoBehaviour {
     void CreateDude(Bounds bounds, DudeBehavior dude, bool active)
     {
         Vector3 startPos = bounds.GetRandomPosition();
-        GameObject dancingDude = Instantiate(DancingDudePrefab, startPos, Quaternion.identity) as GameObject;
+        GameObject dancingDude = Instantiate(DancingDudePrefab, startPos, Quaternion.identity);
 
         if (active)
         {

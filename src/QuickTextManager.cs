@@ -15,7 +15,7 @@ public class QuickTextManager : MonoBehaviour {
         // text is shown in lower case.
         pos.y += addy;
 
-        GameObject obj = (GameObject)Instantiate(QuickTextPrefab, pos, Quaternion.identity);
+        GameObject obj = Instantiate(QuickTextPrefab, pos, Quaternion.identity);
         TextMesh textMesh = obj.GetComponentInChildren<TextMesh>();
         textMesh.text = txt.ToLower();
 

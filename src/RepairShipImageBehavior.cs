@@ -21,7 +21,6 @@ public class RepairShipImageBehavior : MonoBehaviour {
     {
         // StartSeconds is at least 1 after Awake, so there is no division by zero; for example 30
         // left of 120 gives a fill of 0.75.
-        float fillAmount = (1.0f - (float)RepairScreen.RemainingSeconds / (float)RepairScreen.StartSeconds);
-        image.fillAmount = fillAmount;
+        image.fillAmount = 1.0f - (float)RepairScreen.RemainingSeconds / RepairScreen.StartSeconds;
     }
 }

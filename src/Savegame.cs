@@ -166,8 +166,7 @@ public class SaveGame
    
     public Highscore GetHighscore(int level)
     {
-        var item = Highscores.FirstOrDefault(o=>o.Level == level);
-        return item;
+        return Highscores.FirstOrDefault(o=>o.Level == level);
     }
 
     public void SetHighscore(int level, ScoreManager score)
@@ -179,13 +178,13 @@ public class SaveGame
             Highscores.Add(new Highscore
             {
                 Level = level,
-                Score = (int)score.CurrentPoints,
+                Score = score.CurrentPoints,
                 Trophy = score.Trophy
             });
         }
         else
         {
-            item.Score = (int)score.CurrentPoints;
+            item.Score = score.CurrentPoints;
             item.Trophy = score.Trophy;
         }
 

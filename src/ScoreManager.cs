@@ -13,8 +13,7 @@ public class ScoreManager : MonoBehaviour
         get
         {
             var now = _counting ? Time.time : endTime;
-            var dur = Mathf.FloorToInt(now - startTime);
-            return dur;
+            return Mathf.FloorToInt(now - startTime);
         }
     }
     public float TimeRemainingPercent

@@ -63,7 +63,7 @@ public class ShipDamageBehavior : MonoBehaviour {
         PassengersBehavior passengers = GetComponentInChildren<PassengersBehavior>();
 
         // spawn crashed out version of ship
-        GameObject crashedShip = (GameObject)Instantiate(CrashingShipPrefab, transform.position, transform.rotation);
+        GameObject crashedShip = Instantiate(CrashingShipPrefab, transform.position, transform.rotation);
         CrashingShipBehavior passengerBehavior = crashedShip.GetComponent<CrashingShipBehavior>();
         // Passes the live Passengers list, which Explode adds the pilot to.
         passengerBehavior.Explode(passengers.Passengers);
@@ -100,9 +100,6 @@ public class ShipDamageBehavior : MonoBehaviour {
     void OnCollisionEnter2D(Collision2D coll)
     {
         if (destroyed) { return; }
-
-        var collider = coll.contacts[0].otherCollider;
-        collider = coll.collider;
 
         // The first contact of the ship's life deals no damage, so touching the ground at spawn is
         // free.

@@ -83,9 +83,7 @@ public class ShipSwipeMovement : MonoBehaviour
 
         Vector3 swipe = endPos - startPos;
 
-        float swipeDistance = Vector3.Distance(endPos, startPos);
-
-        float swipePower = swipeDistance;
+        float swipePower = Vector3.Distance(endPos, startPos);
 
         // The tap is scored even when there is no fuel to act on it.
         FlightSceneManager.Instance.Score.OnTap();

@@ -24,9 +24,7 @@ public class WorldSpriteBehavior : MonoBehaviour
 		var pos = WorldPositions[levelNo - 1];
 
 		// z is fixed at -1 whatever this sprite's z is.
-		var newPos = new Vector3(transform.position.x + pos.x, transform.position.y + pos.y, -1f);
-
-		return newPos;
+		return new Vector3(transform.position.x + pos.x, transform.position.y + pos.y, -1f);
 	}
 
 	void OnDrawGizmosSelected()
