@@ -16,7 +16,7 @@ public class DudeBehavior : MonoBehaviour
     public int StarsRequired;
     public string Title;
 
-    FlightSceneManager lm;
+    FlightSceneManager fs;
 
     private EyeBehavior MainEye;
 	
@@ -31,9 +31,9 @@ public class DudeBehavior : MonoBehaviour
 
     void Awake()
     {
-        GameObject lmGo = GameObject.Find("FlightSceneManager");
-        if (lmGo != null)
-            lm = lmGo.GetComponent<FlightSceneManager>();
+        GameObject fsGo = GameObject.Find("FlightSceneManager");
+        if (fsGo != null)
+            fs = fsGo.GetComponent<FlightSceneManager>();
 
         MainEye = GetComponentInChildren<EyeBehavior>();
     }
@@ -83,10 +83,10 @@ public class DudeBehavior : MonoBehaviour
                 GetComponent<BoxCollider2D>().enabled = false;
                 GetComponent<Rigidbody2D>().isKinematic = true;
                 pickingUp = true;
-                // lm is null when no FlightSceneManager exists.
-                if (lm != null)
+                // fs is null when no FlightSceneManager exists.
+                if (fs != null)
                 {
-                    lm.PlayDudePickupSound();
+                    fs.PlayDudePickupSound();
                 }
             }
         }
@@ -106,9 +106,9 @@ public class DudeBehavior : MonoBehaviour
             if (transform.position == Ship.transform.position)
             {
                 pickedUp = true;
-                if (lm != null)
+                if (fs != null)
                 {
-                    lm.OnDudePickedUp(gameObject);
+                    fs.OnDudePickedUp(gameObject);
                 }
 
                 Ship.GetComponentInChildren<PassengersBehavior>().AddPassenger(gameObject);

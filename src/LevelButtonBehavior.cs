@@ -25,12 +25,12 @@ public class LevelButtonBehavior : MonoBehaviour {
         level = levelNumber;
         var trophies = GetComponentsInChildren<TrophyStarBehavior>();
         var text = GetComponentInChildren<Text>();
-        var item = levelNumber;
-        while (item > LevelManager.LevelsPerWorld)
+        var numberInWorld = levelNumber;
+        while (numberInWorld > LevelManager.LevelsPerWorld)
         {
-          item = item - LevelManager.LevelsPerWorld;
+          numberInWorld = numberInWorld - LevelManager.LevelsPerWorld;
         }
-        text.text=item + string.Empty;
+        text.text=numberInWorld + string.Empty;
         if (highscore != null)
         {
             foreach (var trophy in trophies)

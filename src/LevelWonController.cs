@@ -82,11 +82,11 @@ public class LevelWonController : MonoBehaviour {
     {
         var save = Singleton<GameManager>.Instance.SaveGame;
 
-        var dudeToUnlocke = DudeList.GetNextDudeToUnlock(save);
-        if (dudeToUnlocke != null)
+        var dudeToUnlock = DudeList.GetNextDudeToUnlock(save);
+        if (dudeToUnlock != null)
         {
-            NextDudeImage.sprite = dudeToUnlocke.UISprite;
-            var stars = dudeToUnlocke.StarsRequired - save.Stars;
+            NextDudeImage.sprite = dudeToUnlock.UISprite;
+            var stars = dudeToUnlock.StarsRequired - save.Stars;
             NextDudeText.text = string.Format(NextDudeText.text, stars);
         }
         else

@@ -26,7 +26,7 @@ public class LookTargetSelector : MonoBehaviour {
     public GameObject GetClosestTarget()
     {
         var index = -1;
-        var lastDistance = 100000f;
+        var shortestDistance = 100000f;
         for (int i = 0; i < Targets.Length; i++)
         {
             var target = Targets[i];
@@ -35,9 +35,9 @@ public class LookTargetSelector : MonoBehaviour {
                 continue;
             }
             var distance = Vector3.Distance(transform.position, target.transform.position);
-            if (distance < lastDistance)
+            if (distance < shortestDistance)
             {
-                lastDistance = distance;
+                shortestDistance = distance;
                 index = i;
             }
         }
@@ -45,11 +45,11 @@ public class LookTargetSelector : MonoBehaviour {
         {
             return null;
         }
-        var minDistance = Targets[index];
-        if (minDistance == null)
+        var closestTarget = Targets[index];
+        if (closestTarget == null)
         {
             return null;
         }
-        return minDistance;
+        return closestTarget;
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 [RequireComponent(typeof(EyeBehavior))]
 public class MokEyeBehavior : MonoBehaviour {
 
-    FlightSceneManager lm;
+    FlightSceneManager fs;
     EyeBehavior Eye;
 
 	// Use this for initialization
@@ -12,7 +12,7 @@ public class MokEyeBehavior : MonoBehaviour {
     }
 
     void Start() {
-        lm = FlightSceneManager.Instance;
+        fs = FlightSceneManager.Instance;
         // The look target is refreshed once per second rather than every frame.
         InvokeRepeating("UpdateLookTarget", 0.0f, 1.0f);
     }
@@ -25,9 +25,9 @@ public class MokEyeBehavior : MonoBehaviour {
     void UpdateLookTarget() {
 
         // Stops here when no FlightSceneManager instance existed at Start.
-        if (lm == null) { return; }
+        if (fs == null) { return; }
 
-        DudeBehavior target = lm.GetClosestDude(gameObject);
+        DudeBehavior target = fs.GetClosestDude(gameObject);
 
         if (target == null)
         {

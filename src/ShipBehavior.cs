@@ -17,7 +17,7 @@ public class ShipBehavior : MonoBehaviour {
     public float AutoCorrectRotationSpeed = 2f;
 
     private Rigidbody2D rb;
-    private FlightSceneManager lm;
+    private FlightSceneManager fs;
     private float lastSideForceTime;
     private ShipFuelBehavior fuelBehavior;
     private bool _previousFrameWasLanded;
@@ -42,7 +42,7 @@ public class ShipBehavior : MonoBehaviour {
     }
 
     void Start() {
-        lm = FlightSceneManager.Instance;
+        fs = FlightSceneManager.Instance;
     }
 
     void Update() {

@@ -64,9 +64,9 @@ public class ShipDamageBehavior : MonoBehaviour {
 
         // spawn crashed out version of ship
         GameObject crashedShip = Instantiate(CrashingShipPrefab, transform.position, transform.rotation);
-        CrashingShipBehavior passengerBehavior = crashedShip.GetComponent<CrashingShipBehavior>();
+        CrashingShipBehavior crashingShip = crashedShip.GetComponent<CrashingShipBehavior>();
         // Passes the live Passengers list, which Explode adds the pilot to.
-        passengerBehavior.Explode(passengers.Passengers);
+        crashingShip.Explode(passengers.Passengers);
 
         // Invoke still fires on this component while its object is inactive, so the timed steps
         // after this line still run.

@@ -95,13 +95,13 @@ public class ShipFuelBehavior : MonoBehaviour
     {
         if (other.gameObject.CompareTag(this.FuelBoxTag))
         {
-            FuelBoxBehavior gotFuel = other.gameObject.GetComponent<FuelBoxBehavior>();
-            AddFuel(gotFuel.TakeFuel());
+            FuelBoxBehavior fuelBox = other.gameObject.GetComponent<FuelBoxBehavior>();
+            AddFuel(fuelBox.TakeFuel());
             if (!PickupFuelSound.isPlaying)
             {
                 PickupFuelSound.Play();
             }
-            Destroy(gotFuel.gameObject);
+            Destroy(fuelBox.gameObject);
         }
     }
 }

@@ -39,17 +39,17 @@ public class ShipTapMovement : MonoBehaviour {
 	        this.transform.position = pos;
 
             ship.AddExplosionForce(ExplosionForce, pos, ExplosionRadius);
-	        Vector3 v2 = new Vector3(ship.transform.position.x, pos.y, pos.z);
-	        // dist2 is the horizontal gap between the tap and the ship, negated when the tap is
-	        // left of the ship, and used directly as torque.
-	        float dist2 = Vector3.Distance(pos, v2);
+	        Vector3 alignedWithShip = new Vector3(ship.transform.position.x, pos.y, pos.z);
+	        // sideDistance is the horizontal gap between the tap and the ship, negated when the tap
+	        // is left of the ship, and used directly as torque.
+	        float sideDistance = Vector3.Distance(pos, alignedWithShip);
 
 	        if (pos.x < ship.transform.position.x)
 	        {
-	            dist2*= -1;
+	            sideDistance*= -1;
 	        }
 
-	        ship.AddTorque(dist2);
+	        ship.AddTorque(sideDistance);
 
 	    }
 

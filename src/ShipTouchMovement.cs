@@ -61,20 +61,20 @@ public class ShipTouchMovement : MonoBehaviour
     public void OnTouchStart(Vector3 pos)
     {
         FlightSceneManager.Instance.Score.OnTap();
-        // dist2 is the horizontal gap to the ship, negative when the tap is to its right.
-        Vector3 v2 = new Vector3(this.ship.transform.position.x, pos.y, pos.z);
-        float dist2 = Vector3.Distance(pos, v2);
+        // sideDistance is the horizontal gap to the ship, negative when the tap is to its right.
+        Vector3 alignedWithShip = new Vector3(this.ship.transform.position.x, pos.y, pos.z);
+        float sideDistance = Vector3.Distance(pos, alignedWithShip);
 
         if (pos.x > this.ship.transform.position.x)
         {
-            dist2 *= -1;
+            sideDistance *= -1;
         }
 
         // Unless inverted, the point is mirrored across the ship: a tap 3 units right acts from 3
         // units left.
         if (!_invertControls)
         {
-            pos.x += dist2 * 2;
+            pos.x += sideDistance * 2;
         }
 
         bool isFuelUsed = this.shipFuelBehavior.UseFuel(this.ExplosionForce * this.FuelUsage);
@@ -91,9 +91,9 @@ public class ShipTouchMovement : MonoBehaviour
         // spent.
         if (_invertControls)
         {
-            dist2 *= -1;
+            sideDistance *= -1;
         }
-        ship.AddTorque(dist2);
+        ship.AddTorque(sideDistance);
         this.touching = true;
     }
 

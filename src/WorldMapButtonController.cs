@@ -71,7 +71,7 @@ using UnityEngine;
 
                 // Marks the first unwon level, the one to play next. Levels unlock in order, so
                 // the loop stops at the first locked one: with 0 won, only level 1 shows.
-                var nextFlag = (nextLevelNo == won + 1);
+                var isNextLevel = (nextLevelNo == won + 1);
 
                 // abort if the level is not unlocked yet
                 if(nextLevelNo > won + 1)
@@ -94,7 +94,7 @@ using UnityEngine;
                 // Init receives the 1-based level number.
                 // Init finds the trophy stars among the active children only.
                 button.gameObject.SetActive(true);
-                button.GetComponent<LevelButtonBehavior>().Init(nextLevelNo, highscore, nextFlag);
+                button.GetComponent<LevelButtonBehavior>().Init(nextLevelNo, highscore, isNextLevel);
             }
         }
     }

@@ -24,19 +24,19 @@ namespace DranoLia
         {
 
             //divisible by 3.154e+7
-            float numyears = Mathf.Floor((temp=(temp % 31536000)) / 86400);
-            if (numyears > 0)
-                return numyears + " day" + getNumberEnding(numyears);
+            float numdays = Mathf.Floor((temp=(temp % 31536000)) / 86400);
+            if (numdays > 0)
+                return numdays + " day" + getNumberEnding(numdays);
 
             //divisible by 86400 (secs in a day)
-            float numdays = Mathf.Floor((temp=(temp % 86400)) / 3600);
-            if (numdays > 0)
-                return numdays + " hour" + getNumberEnding(numdays);
+            float numhours = Mathf.Floor((temp=(temp % 86400)) / 3600);
+            if (numhours > 0)
+                return numhours + " hour" + getNumberEnding(numhours);
 
             //divisible by 3600
-            float numhours = Mathf.Floor((temp=(temp % 3600)) / 60);
-            if (numhours > 0)
-                return numhours + " minute" + getNumberEnding(numhours);
+            float numminutes = Mathf.Floor((temp=(temp % 3600)) / 60);
+            if (numminutes > 0)
+                return numminutes + " minute" + getNumberEnding(numminutes);
 
             //how many seconds are left
             float numseconds = temp % 60;
