@@ -20,8 +20,8 @@ public class PauseManager : MonoBehaviour
         }
         originalTimeScale = Time.timeScale;
         PauseOverlay.SetActive(false);
-        PauseButton.onClick.AddListener((() => { Pause(); }));
-        ResumeButton.onClick.AddListener((() => { Resume(); }));
+        PauseButton.onClick.AddListener(() => { Pause(); });
+        ResumeButton.onClick.AddListener(() => { Resume(); });
     }
 
     void NotifyGameObjectsOfEvent(String eventName)
@@ -39,20 +39,20 @@ public class PauseManager : MonoBehaviour
     {
         if (MuteSoundOnPause)
         {
-            AudioListener.enabled = (false);
+            AudioListener.enabled = false;
         }
-        Time.timeScale = (0.0f);
+        Time.timeScale = 0.0f;
         PauseOverlay.SetActive(true);
     }
 
     public void Resume()
     {
-        Time.timeScale = (originalTimeScale);
+        Time.timeScale = originalTimeScale;
         PauseOverlay.SetActive(false);
 
         if (MuteSoundOnPause)
         {
-            AudioListener.enabled = (true);
+            AudioListener.enabled = true;
         }
     }
 

@@ -105,7 +105,7 @@ public class RepairScreenBehavior : MonoBehaviour
 
     void OnPurchaseFailed(Product i, PurchaseFailureReason error)
     {
-        ShowError("Sorry, MOK could not buy the special item [" + i.definition.id + "] you like and he is very sorry about that! The intergalactic in-app purchase federation only replied with this weird message: " + error + string.Empty);
+        ShowError("Sorry, MOK could not buy the special item [" + i.definition.id + "] you like and he is very sorry about that! The intergalactic in-app purchase federation only replied with this weird message: " + error);
     }
 
     void ShowError(string text)

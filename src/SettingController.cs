@@ -7,6 +7,6 @@ public class SettingController : MonoBehaviour
     public void UpdateMusicPlaying() 
     {
         // The menu music is muted whenever the saved music setting is off.
-        MenuMusicBehavior.Instance.GetComponent<AudioSource>().mute = !Singleton<GameManager>.Instance.SaveGame.SettingMusicOn;;
+        MenuMusicBehavior.Instance.GetComponent<AudioSource>().mute = !Singleton<GameManager>.Instance.SaveGame.SettingMusicOn;
     }
 }

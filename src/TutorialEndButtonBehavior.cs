@@ -16,6 +16,6 @@ public class TutorialEndButtonBehavior : MonoBehaviour
 	{
 		var gm = GameManager.Instance;
 		// 4 levels won loads level 5.
-		gm.LevelManager.LoadLevel(GameManager.Instance.SaveGame.LevelsWon + 1);
+		gm.LevelManager.LoadLevel(gm.SaveGame.LevelsWon + 1);
 	}
 }
