@@ -12,8 +12,7 @@ public static partial class Scenes
 
     static GenericToggleObjectBehavior Panel(string name, GameObject parent)
     {
-        var panel = Obj(name, parent);
-        panel.AddComponent<Image>().sprite = Art(name.ToLower());
+        var panel = Picture(name, parent).gameObject;
         var toggle = panel.AddComponent<GenericToggleObjectBehavior>();
         panel.SetActive(false);
         return toggle;
